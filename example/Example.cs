@@ -13,7 +13,7 @@ public static class Example {
 		// the force built by FloatToVector3 from a RandomFloat, read back by GetVelocity.
 		GameObject body = new GameObject();
 		body.SetActive(false);
-		Rigidbody rigidbody = body.AddComponent<Rigidbody>();
+		body.AddComponent<Rigidbody>();
 		DelayImpulseRelay delay = body.AddComponent<DelayImpulseRelay>();
 		RandomFloat random = body.AddComponent<RandomFloat>();
 		FloatToVector3 toVector = body.AddComponent<FloatToVector3>();
