@@ -26,13 +26,12 @@ public class FloatEnvelopeAD : NiModularBase {
 	}
 	
 	private float? GetValue(){
-		float value = input.GetValue();
-		float targetValue = value;
+		float targetValue = input.GetValue();
 		
 		// The first call snaps to the input so the output does not ramp up from zero.
 		if(firstCall){
 			lastCallTime = Time.timeSinceLevelLoad;
-			currentValue = value;
+			currentValue = targetValue;
 			firstCall = false;
 		}
 		

@@ -26,13 +26,12 @@ public class FloatSmoothDamp : NiModularBase {
 	}
 	
 	private float? GetValue(){
-		float value = input.GetValue();
-		float targetValue = value;
+		float targetValue = input.GetValue();
 		
 		// The first call snaps to the input so smoothing does not begin from zero.
 		if(firstCall){
 			lastCallTime = Time.timeSinceLevelLoad;
-			currentValue = value;
+			currentValue = targetValue;
 			firstCall = false;
 		}
 		
