@@ -245,11 +245,11 @@ public static class PathFinder{
 		// The queue relaxes edges without a priority order, so a node is enqueued again whenever a
 		// shorter route to it is found; this gives shortest distances, but a node may be processed
 		// more than once.
-		Queue<Node> relaxQue = new Queue<Node>();
-		relaxQue.Enqueue(nodes[indexStart]);
+		Queue<Node> relaxQueue = new Queue<Node>();
+		relaxQueue.Enqueue(nodes[indexStart]);
 		
-		while(relaxQue.Count > 0){
-			Node currentNode = relaxQue.Dequeue();
+		while(relaxQueue.Count > 0){
+			Node currentNode = relaxQueue.Dequeue();
 			currentNode.visited = true;
 			
 			for(int i = 0; i < currentNode.connectedNodeIndexes.Count; i++){
@@ -266,7 +266,7 @@ public static class PathFinder{
 					connectedNode.totalDistance = currentNode.totalDistance + distanceBetweenNodes;
 					connectedNode.pathParent = currentNode;
 					
-					relaxQue.Enqueue(connectedNode);
+					relaxQueue.Enqueue(connectedNode);
 				}
 			}
 		}
