@@ -106,13 +106,13 @@ public static class PathFinder{
 		
 		//Gather pairs of transforms
 		for(int i = 0; i < PathConnector.connectorList.Count; i++){
-			PathConnector currentNode = PathConnector.connectorList[i];
+			PathConnector currentConnector = PathConnector.connectorList[i];
 			
-			if(currentNode != null){
-				connectors.Add(currentNode);
+			if(currentConnector != null){
+				connectors.Add(currentConnector);
 				
-				for(int j = 0; j < currentNode.connector.connections.Count; j++){
-					PathConnector connectionConnector = currentNode.connector.connections[j].targetComponent as PathConnector;
+				for(int j = 0; j < currentConnector.connector.connections.Count; j++){
+					PathConnector connectionConnector = currentConnector.connector.connections[j].targetComponent as PathConnector;
 					
 					if(connectionConnector != null){
 						
@@ -121,13 +121,13 @@ public static class PathFinder{
 						// A pair is skipped only when its reverse, B to A, is already listed, so a
 						// link declared from both ends yields one pair.
 						for(int k = 0; k < connectorPairs.Count; k++){
-							if(connectorPairs[k].connectorA == connectionConnector && connectorPairs[k].connectorB == currentNode){
+							if(connectorPairs[k].connectorA == connectionConnector && connectorPairs[k].connectorB == currentConnector){
 								connectionPairExists = true;
 							}
 						}
 						
 						if(!connectionPairExists)
-							connectorPairs.Add(new ConnectorPair(currentNode, connectionConnector));
+							connectorPairs.Add(new ConnectorPair(currentConnector, connectionConnector));
 					}
 				}
 			}
